@@ -213,6 +213,7 @@ public class Enemy : MonoBehaviour
         yield return new WaitForSeconds(3);
         animator.SetBool("Down", false);
         SetSpeed(resetSpeed);
+        ResetHitDistance();
     }
 
     public void AT()

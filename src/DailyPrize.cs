@@ -1,0 +1,6 @@
+[System.Serializable]
+public class DailyPrize
+{
+    public Prize prize;
+    public bool obtained;
+}
