@@ -24,7 +24,8 @@ public abstract class GameTest : IDisposable
     public void Dispose()
     {
         Console.SetOut(console);
-        Directory.Delete(saves, true);
+        if (Directory.Exists(saves))
+            Directory.Delete(saves, true);
     }
 
     protected string Log => log.ToString();
