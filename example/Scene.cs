@@ -105,7 +105,8 @@ public static class Scene
         menu.Specialbar = Img("SpecialBar", game);
         menu.ReloadSign = Img("ReloadSign", game, "Reload!");
         menu.combo = Img("ComboSign", game);
-        Label("ComboText", menu.combo.transform, "Combo!");
+        menu.combo.color = Color.clear;
+        Label("ComboText", menu.combo.transform, "Combo!").color = Color.clear;
         AmmoDrum drum = Obj("Drum", Obj("Revolver", game).transform).AddComponent<AmmoDrum>();
         drum.Bullet = World.Prefab("Bullet");
         drum.Bullet.AddComponent<Animator>();

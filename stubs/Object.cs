@@ -29,8 +29,6 @@ namespace UnityEngine
 
         public override int GetHashCode() => RuntimeHelpers.GetHashCode(this);
 
-        public override string ToString() => name;
-
         public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
