@@ -55,7 +55,7 @@ public static class Host
     /// <summary>Clicks a button on the screen; says why not when it can't.</summary>
     public static string Click(string name)
     {
-        Button button = World.All<Button>().FirstOrDefault(b => b.name == name && b.gameObject.activeInHierarchy);
+        Button button = OnScreen<Button>(name);
         if (button == null)
             return name + " is not on the screen";
         if (!button.interactable)
@@ -66,7 +66,7 @@ public static class Host
 
     public static string Toggle(string name)
     {
-        Toggle toggle = World.All<Toggle>().FirstOrDefault(t => t.name == name && t.gameObject.activeInHierarchy);
+        Toggle toggle = OnScreen<Toggle>(name);
         if (toggle == null)
             return name + " is not on the screen";
         toggle.isOn = toggle.group != null || !toggle.isOn;
@@ -75,12 +75,15 @@ public static class Host
 
     public static string Slide(string name, float value)
     {
-        Slider slider = World.All<Slider>().FirstOrDefault(s => s.name == name && s.gameObject.activeInHierarchy);
+        Slider slider = OnScreen<Slider>(name);
         if (slider == null)
             return name + " is not on the screen";
         slider.value = value;
         return null;
     }
+
+    static T OnScreen<T>(string name) where T : Component =>
+        World.All<T>().FirstOrDefault(c => c.name == name && c.gameObject.activeInHierarchy);
 
     public static void Key(string key)
     {

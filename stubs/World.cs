@@ -87,11 +87,9 @@ namespace UnityEngine
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
             Starts();
-            foreach (MonoBehaviour m in components.OfType<MonoBehaviour>().ToArray())
-                if (m.started && Runs(m)) Call(m, "FixedUpdate", null);
+            Send("FixedUpdate");
             Contacts();
-            foreach (MonoBehaviour m in components.OfType<MonoBehaviour>().ToArray())
-                if (m.started && Runs(m)) Call(m, "Update", null);
+            Send("Update");
             Coroutines();
             Invokes();
             foreach (Timer t in timers.ToArray())
@@ -119,6 +117,12 @@ namespace UnityEngine
                     Call(m, "Start", null);
                 }
             }
+        }
+
+        static void Send(string message)
+        {
+            foreach (MonoBehaviour m in components.OfType<MonoBehaviour>().ToArray())
+                if (m.started && Runs(m)) Call(m, message, null);
         }
 
         static bool Runs(MonoBehaviour m) => !m.destroyed && m.enabled && m.gameObject.activeInHierarchy;
