@@ -54,6 +54,8 @@ using UnityEngine.UI;
                 dailies.Add(spawnChest);
             }
 
+            if (GetLastPrizeAwarded() < 0)
+                return;
             AwardedImage.sprite = dailies[GetLastPrizeAwarded()].GetDailyImage();
             awardedText.text = "x" + dailies[GetLastPrizeAwarded()].dailyPrize.prize.Reward;
         }

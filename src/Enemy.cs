@@ -146,6 +146,7 @@ public class Enemy : MonoBehaviour
     void Dead(bool i)
     {
         dead = i;
+        StopAllCoroutines();
         player = null;
         Controler.target = null;
         Controler.enabled = (false);
@@ -191,9 +192,9 @@ public class Enemy : MonoBehaviour
         {
             Instantiate(Blood, transform.position, transform.rotation);
         }
-        if (Type == ZombieType.Reviver && health != 0)
+        if (Type == ZombieType.Reviver && health > 0)
             StartCoroutine("Downend");
-        if (health <= 0.0f)
+        if (health <= 0.0f && !dead)
         {
 
             Dead(true);

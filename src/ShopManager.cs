@@ -154,6 +154,12 @@ public class ShopManager : MonoBehaviour
         SupplyText.GetCurrency(FindObjectOfType<SupplyText>().CurrencyText);
     }
 
+    // the price charged: the cost, less the discount when it is applied, as updatePrices shows it
+    int Price(int cost)
+    {
+        return DiscountApplied ? cost - (int)(DiscountPercent * cost) : cost;
+    }
+
     //Purchase Transition
     IEnumerator PurchaseTransition()
     {
@@ -175,7 +181,7 @@ public class ShopManager : MonoBehaviour
 
     public void Items_Buy_SpecialReadyAtStart()
     {
-        if (Menu.Instance.Buy(Cost_ARAS))
+        if (Menu.Instance.Buy(Price(Cost_ARAS)))
         {
             Statistics.Stats.Items_Update_SpecialReadyAtStart(1);
         }
@@ -185,7 +191,7 @@ public class ShopManager : MonoBehaviour
 
     public void Items_Update_MoreAmmo()
     {
-        if (Menu.Instance.Buy(Cost_MP))
+        if (Menu.Instance.Buy(Price(Cost_MP)))
         {
             Statistics.Stats.Items_Update_MoreAmmo(1);
         }
@@ -195,7 +201,7 @@ public class ShopManager : MonoBehaviour
 
     public void Items_Update_BodyArmor()
     {
-        if (Menu.Instance.Buy(Cost_BA))
+        if (Menu.Instance.Buy(Price(Cost_BA)))
         {
             Statistics.Stats.Items_Update_BodyArmor(1);
         }
@@ -205,7 +211,7 @@ public class ShopManager : MonoBehaviour
 
     public void Items_Update_SpecialRecharge()
     {
-        if (Menu.Instance.Buy(Cost_AR))            
+        if (Menu.Instance.Buy(Price(Cost_AR)))            
         {
             Statistics.Stats.Items_Update_SpecialRecharge(1);
         }
@@ -215,7 +221,7 @@ public class ShopManager : MonoBehaviour
 
     public void Items_Update_DobleComboUP()
     {
-        if (Menu.Instance.Buy(Cost_DC))
+        if (Menu.Instance.Buy(Price(Cost_DC)))
         {
             Statistics.Stats.Items_Update_DobleComboUP(1);
         }

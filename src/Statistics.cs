@@ -78,7 +78,7 @@ public class Statistics : MonoBehaviour
         else if (Currency < 1000000)
         {
             float m = 0;
-            m = Currency / 1000000;
+            m = Currency * 100f / 1000000;
             Social.ReportProgress("ACHIEVEMENT_ID_ONE_MILLION", m, (bool success) => { });
         }
 
@@ -110,6 +110,7 @@ public class Statistics : MonoBehaviour
         LongestTime = GTime;
         float m = LongestTime * 1000;
         Social.ReportScore((int)m, "LEADERBOARD_ID_LONGEST_TIME", (bool success) => { });
+        SaveStatisticsData();
     }
 
 	public void Items_Update_SpecialReadyAtStart (int value)

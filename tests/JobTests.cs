@@ -307,11 +307,12 @@ public class JobTests : GameTest
     {
         Launch();
         Stats.UpdateHighscore(1234);
+        Stats.UpdateCurrency(250000);
         Click("Leaderboard");
         Click("Leaderboards");
         Click("Achievements");
         Assert.Contains("LEADERBOARD_ID_HIGHSCORE 1234", Log);
-        Assert.Contains("ACHIEVEMENT_ID_ONE_MILLION", Log);
+        Assert.Contains("ACHIEVEMENT_ID_ONE_MILLION 25%", Log);
     }
 
     [Fact]

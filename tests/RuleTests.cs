@@ -185,6 +185,9 @@ public class RuleTests : GameTest
         Assert.True(Find<Button>("ARAS").interactable);
         Assert.False(Find<Button>("AR").interactable);
         Assert.Equal("400", Text("Supplies"));
+        Click("ARAS");
+        Assert.Equal(25, Stats.Currency);
+        Assert.Equal(1, Stats.SpecialReadyAtStart_Item);
     }
 
     [Fact]
