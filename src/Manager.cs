@@ -129,6 +129,7 @@ public class Manager : MonoBehaviour
             if (Menu.GameOver)
             {
                 CancelInvoke();
+                invoked = false;
             }
         }
         else
@@ -244,9 +245,6 @@ public class Manager : MonoBehaviour
 
     void Spawn(ZombieType Type, side leftorRight)
     {
-        zombiesOnScene++;
-        zSpanwed++;
-
         switch (Type)
         {
             case ZombieType.Medium:
@@ -414,6 +412,9 @@ public class Manager : MonoBehaviour
                     break;
                 }
         }
+
+        zombiesOnScene++;
+        zSpanwed++;
 
         if(zSpanwed == 5 || zSpanwed == 15 || zSpanwed == 25 || zSpanwed == 35 || zSpanwed == 45 || zSpanwed == 60 || zSpanwed == 75 || zSpanwed == 100 || zSpanwed == 150 || zSpanwed == 200)
         {

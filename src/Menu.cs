@@ -225,7 +225,7 @@ public class Menu : MonoBehaviour {
         string TimeText;
         float Seconds, Minutes, Hours, milliseconds;
         System.TimeSpan TimeToDisplay = System.TimeSpan.FromSeconds(time);
-        milliseconds = time - (int)time;
+        milliseconds = (int)((time - (int)time) * 100) / 100f;
         Seconds = TimeToDisplay.Seconds;
         Minutes = TimeToDisplay.Minutes;
         Hours = (int)time / 3600;
@@ -425,7 +425,6 @@ public class Menu : MonoBehaviour {
         if (fadeOn == true)
         {
             combo.color = Color.Lerp(combo.color, Color.white, fadeIn * Time.deltaTime);
-            t = timer;
             ColorChange(comboColor);
         }
 

@@ -85,13 +85,13 @@ public class OptionsManager : MonoBehaviour
 
     public void IncreaseQualityLevel()
     {
-        if (level < 3)
+        if (level < 2)
         {
             level++;
         }
-        else if (level > 3)
+        else if (level > 2)
         {
-            level = 3;
+            level = 2;
         }
         GetQualityLevelName(level);
     }

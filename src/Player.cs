@@ -133,6 +133,7 @@ public class Player : MonoBehaviour
         }
         Score += zombie.GetScorePayout() * currentCombo;
         Menu.Instance.fadeOn = true;
+        Menu.Instance.t = Menu.Instance.timer;
 
         if (!SpecialActive && SpecialBar < SpecialBarMax)
         {
