@@ -48,7 +48,7 @@ using UnityEngine.UI;
 
             for (int i = 0; i < TimeHelper.Instance.prizeManager.prizesList.Count; i++)
             {
-                DailyItem spawnChest = Instantiate(dailyPrefab, Pos) as DailyItem;
+                DailyItem spawnChest = Instantiate(dailyPrefab, Pos);
                 spawnChest.dailyPrize = TimeHelper.Instance.prizeManager.prizesList[i];
                 spawnChest.SetDaily();
                 dailies.Add(spawnChest);

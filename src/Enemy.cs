@@ -143,9 +143,9 @@ public class Enemy : MonoBehaviour
         }
     }
 
-    void Dead(bool i)
+    void Dead(bool isDead)
     {
-        dead = i;
+        dead = isDead;
         StopAllCoroutines();
         player = null;
         Controler.target = null;
@@ -250,9 +250,8 @@ public class Enemy : MonoBehaviour
     {
         if (other.tag == ("Finish"))
         {
-            ZombieType type = Type;
             Reset();
-            gameManager.AddBackToList(type, this.gameObject);
+            gameManager.AddBackToList(Type, gameObject);
         }
     }
 

@@ -531,9 +531,7 @@ public class Manager : MonoBehaviour
 
         for (int i = 0; i < size; i++)
         {
-            GameObject newObj;
-
-            newObj = Instantiate(prefab);
+            GameObject newObj = Instantiate(prefab);
 
             list.Add(newObj);
             newObj.transform.parent = ListFolder;
@@ -712,7 +710,6 @@ public class Manager : MonoBehaviour
     {
         foreach (var enemy in ListOfEnemiesLeft)
         {
-            ZombieType type = enemy.GetComponent<Enemy>().Type;
             enemy.GetComponent<Enemy>().Reset();
             DeletedZombie();
             DeleteSpecial(enemy.GetComponent<Enemy>().Type);
@@ -720,7 +717,6 @@ public class Manager : MonoBehaviour
         }
         foreach (var enemy in ListOfEnemiesRight)
         {
-            ZombieType type = enemy.GetComponent<Enemy>().Type;
             enemy.GetComponent<Enemy>().Reset();
             DeletedZombie();
             DeleteSpecial(enemy.GetComponent<Enemy>().Type);

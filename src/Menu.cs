@@ -404,11 +404,7 @@ public class Menu : MonoBehaviour {
             ReloadSign.gameObject.SetActive(false);
             
         }
-        int t;
-        int t_a = player.maxAmmo;
-        t = ammoDrum.Bullets.Count;
-
-        for (int i = t; i < t_a; i++)
+        for (int i = ammoDrum.Bullets.Count; i < player.maxAmmo; i++)
         {
             ammoDrum.AddBullet();
         }

@@ -77,8 +77,7 @@ public class Statistics : MonoBehaviour
         }
         else if (Currency < 1000000)
         {
-            float m = 0;
-            m = Currency * 100f / 1000000;
+            float m = Currency * 100f / 1000000;
             Social.ReportProgress("ACHIEVEMENT_ID_ONE_MILLION", m, (bool success) => { });
         }
 
@@ -160,8 +159,7 @@ public class Statistics : MonoBehaviour
         if(TimesPlayed >= 1)
         {
             Social.ReportProgress("ACHIEVEMENT_ID_BE_ACTIVE", 100f, (bool success) => { });
-            float p = (float)TimesPlayed;
-            Social.ReportProgress("ACHIEVEMENT_ID_KEEP_COMING_BACK", p, (bool success) => { });
+            Social.ReportProgress("ACHIEVEMENT_ID_KEEP_COMING_BACK", TimesPlayed, (bool success) => { });
         }
 
         SaveStatisticsData();
