@@ -9,7 +9,7 @@ using Xunit;
 public class JobTests : GameTest
 {
     [Fact]
-    public void J01_LaunchShowsTheMenuWithSavedStatisticsAndGivesTheDailyPrize()
+    public void LaunchShowsTheMenuWithSavedStatisticsAndGivesTheDailyPrize()
     {
         Directory.CreateDirectory(saves);
         File.WriteAllText(Path.Combine(saves, "StatisticsData.dat"), JsonUtility.ToJson(new StatisticsData { HighScore = 500, Currency = 40, MoreAmmo_Item = 2 }));
@@ -26,7 +26,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J02_ChosenHeroIsTheOnlyOneActiveAndIsRemembered()
+    public void ChosenHeroIsTheOnlyOneActiveAndIsRemembered()
     {
         Launch();
         Click("Heroes");
@@ -38,7 +38,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J03_PlayUsesUpgradesAndSpawnsZombiesAsTheClockRuns()
+    public void PlayUsesUpgradesAndSpawnsZombiesAsTheClockRuns()
     {
         Launch();
         Stats.Items_Update_MoreAmmo(1);
@@ -54,7 +54,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J04_ShootingKillsTheNearestZombieAndAnEmptyGunWarns()
+    public void ShootingKillsTheNearestZombieAndAnEmptyGunWarns()
     {
         Launch();
         StartGame();
@@ -81,7 +81,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J05_ReloadFillsAmmoAndDrum()
+    public void ReloadFillsAmmoAndDrum()
     {
         Launch();
         StartGame();
@@ -96,7 +96,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J06_SpecialGivesEndlessAmmoForFiveSeconds()
+    public void SpecialGivesEndlessAmmoForFiveSeconds()
     {
         Launch();
         Stats.Items_Update_SpecialReadyAtStart(1);
@@ -115,7 +115,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J07_ZombiesWalkInAndBite()
+    public void ZombiesWalkInAndBite()
     {
         Launch();
         StartGame();
@@ -125,7 +125,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J08_PlayerDownOffersAContinue()
+    public void PlayerDownOffersAContinue()
     {
         Launch();
         StartGame();
@@ -140,7 +140,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J09_PayingRevivesAndSpawningResumesLater()
+    public void PayingRevivesAndSpawningResumesLater()
     {
         Launch();
         StartGame();
@@ -157,7 +157,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J10_VideoRevives()
+    public void VideoRevives()
     {
         Launch();
         StartGame();
@@ -169,7 +169,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J11_GameOverShowsTheResultsAndSavesThem()
+    public void GameOverShowsTheResultsAndSavesThem()
     {
         Launch();
         StartGame();
@@ -190,7 +190,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J12_RestartResetsAndReturnsToTheMenu()
+    public void RestartResetsAndReturnsToTheMenu()
     {
         Launch();
         StartGame();
@@ -209,7 +209,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J13_PauseStopsTimeAndQuitRestarts()
+    public void PauseStopsTimeAndQuitRestarts()
     {
         Launch();
         StartGame();
@@ -231,7 +231,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J14_BuyingAnUpgradeTakesSupplies()
+    public void BuyingAnUpgradeTakesSupplies()
     {
         Launch();
         Stats.UpdateCurrency(1000);
@@ -249,7 +249,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J15_VideoGivesSuppliesAndPacksGoToTheUnpaidStore()
+    public void VideoGivesSuppliesAndPacksGoToTheUnpaidStore()
     {
         Launch();
         Click("Shop");
@@ -264,7 +264,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J16_OptionsSetSoundQualityAndAds()
+    public void OptionsSetSoundQualityAndAds()
     {
         Launch();
         Click("Options");
@@ -291,7 +291,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J17_ProfileShowsTheSavedStatistics()
+    public void ProfileShowsTheSavedStatistics()
     {
         Directory.CreateDirectory(saves);
         File.WriteAllText(Path.Combine(saves, "StatisticsData.dat"), JsonUtility.ToJson(new StatisticsData { TotalKills = 42, LongestTimeWZoey = 61.5f }));
@@ -303,7 +303,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J18_LeaderboardsShowWhatTheGameReported()
+    public void LeaderboardsShowWhatTheGameReported()
     {
         Launch();
         Stats.UpdateHighscore(1234);
@@ -316,7 +316,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J19_DailyPanelShowsTheWeek()
+    public void DailyPanelShowsTheWeek()
     {
         Launch();
         Click("Daily");
@@ -334,7 +334,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J20_LoadSceneShowsATipAndBuildsTheSceneAnew()
+    public void LoadSceneShowsATipAndBuildsTheSceneAnew()
     {
         Launch();
         Menu before = Menu.Instance;
@@ -351,7 +351,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J21_ExitAndEscapeQuit()
+    public void ExitAndEscapeQuit()
     {
         Launch();
         Click("Exit");
@@ -362,7 +362,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J22_DebugKeysSpawnOneZombieOfThatType()
+    public void DebugKeysSpawnOneZombieOfThatType()
     {
         Launch(debug: true);
         Host.Key("4");
@@ -373,7 +373,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J23_VitalsStatesPlayHeartbeatFlatlineAndSilence()
+    public void VitalsStatesPlayHeartbeatFlatlineAndSilence()
     {
         Launch();
         Animator vitals = Menu.Instance.Vitals;
@@ -394,7 +394,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J24_TutorialHintsFadeAfterFiveSeconds()
+    public void TutorialHintsFadeAfterFiveSeconds()
     {
         Launch();
         StartGame();
@@ -406,7 +406,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void J25_SavedDataSurvivesANewLaunch()
+    public void SavedDataSurvivesANewLaunch()
     {
         Launch();
         Stats.UpdateCurrency(600);
